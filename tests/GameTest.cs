@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a new engine stand-in and the game's statics as at launch.
+/// </summary>
+public abstract class GameTest
+{
+    protected GameTest()
+    {
+        Console.SetError(TextWriter.Null);
+        Host.Reset();
+        foreach (var type in typeof(GlobalGameHandler).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+        {
+            foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
+                f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            type.TypeInitializer?.Invoke(null, null);
+        }
+    }
+
+    protected static GameObject Make(string name, Transform parent = null, bool active = true) => Scenes.Make(name, parent, active);
+
+    protected static T Make<T>(string name, Vector3 position = default) where T : Component
+    {
+        var go = Make(name);
+        go.transform.position = position;
+        return go.AddComponent<T>();
+    }
+}
