@@ -30,7 +30,7 @@ public class BuutonFunctionHandler : MonoBehaviour
 
     void Awake()
     {
-        
+        carButton = carobj;
 
     }
 

@@ -99,8 +99,7 @@ public class EnemyHealthController : MonoBehaviour
             {
 
             }
-            // A car that dies here also runs OnFire, which decrements LevelTargetCount a second
-            // time and starts a second waitforLevel.
+            // Each death takes one off LevelTargetCount here; a car also runs OnFire for its fire.
             GlobalGameHandler.LevelTargetCount--;
             isHealthZero = true;
             if (isHealthZero && IsCar)
@@ -150,12 +149,6 @@ public class EnemyHealthController : MonoBehaviour
             Destroy(GetComponent<hoMove>());
           
             Destroy(GetComponent<TyerRotation>());
-     
-
-          GlobalGameHandler.LevelTargetCount--;
-
-
-            StartCoroutine(waitforLevel());
         }
         
     }

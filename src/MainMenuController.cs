@@ -344,13 +344,14 @@ public class MainMenuController : MonoBehaviour
 
     public void VehicleControl(int index)
     {
-        price.text = "$" + VehiclePrice[Vehicle_Index].ToString();
         Vehicle_Index += index;
+        price.text = "$" + VehiclePrice[Vehicle_Index].ToString();
 
         foreach (GameObject o in Vehicles)
         {
             o.SetActive(false);
         }
+        Vehicles[Vehicle_Index].SetActive(true);
     }
 
     public void onBackPress()

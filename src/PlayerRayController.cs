@@ -44,6 +44,7 @@ public class PlayerRayController : MonoBehaviour
         Debug.DrawRay(Player.transform.position+ Player.transform.up * chngPvt, vec * length, Color.red);
         if (Physics.Raycast(Player.transform.position + Player.transform.up * chngPvt, vec * length, out hit))
         {
+            getHit = hit.point;
             // Ignores a hit on an object with this one's name, so a vehicle does not react to
             // itself.
             if ((hit.collider.tag == "Robot" || (hit.collider.tag == "Palyer") || hit.collider.tag == "EnemyCar") && hit.transform.name != transform.name)  

@@ -123,6 +123,18 @@ public class RCCCarChange : MonoBehaviour
 
     public void DisableAllControls()
     {
+        foreach (GameObject item in carControls)
+        {
+            item.SetActive(false);
+        }
+        foreach (GameObject item in bikeContorl)
+        {
+            item.SetActive(false);
+        }
+        foreach (GameObject item in heliControls)
+        {
+            item.SetActive(false);
+        }
     }
 
     public void CarContorlEnabled()

@@ -12,7 +12,7 @@ public class parking : MonoBehaviour {
 	
 	}
 
-    void OnTrigerEnter(Collider col)
+    void OnTriggerEnter(Collider col)
     {
         if(col.tag == "Car" || col.tag == "Bike")
         {
