@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -12,16 +13,17 @@ using Xunit;
 /// </summary>
 public abstract class GameTest
 {
+    static readonly Dictionary<FieldInfo, object> launch = typeof(GlobalGameHandler).Assembly.GetTypes()
+        .Where(t => !t.ContainsGenericParameters)
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+
     protected GameTest()
     {
         Console.SetError(TextWriter.Null);
         Host.Reset();
-        foreach (var type in typeof(GlobalGameHandler).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
-        {
-            foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
-                f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            type.TypeInitializer?.Invoke(null, null);
-        }
+        foreach (var f in launch) f.Key.SetValue(null, f.Value);
+        MoPubAds.calls.Clear();
     }
 
     protected static GameObject Make(string name, Transform parent = null, bool active = true) => Scenes.Make(name, parent, active);
