@@ -34,4 +34,29 @@ public abstract class GameTest
         go.transform.position = position;
         return go.AddComponent<T>();
     }
+
+    protected static GameObject Body(string name, Vector3 position, string tag = "Untagged")
+    {
+        var go = Make<Rigidbody>(name, position).gameObject;
+        go.tag = tag;
+        go.AddComponent<BoxCollider>();
+        return go;
+    }
+
+    protected static T Trigger<T>(string name, Vector3 position = default) where T : Component
+    {
+        var go = Make(name);
+        go.transform.position = position;
+        go.AddComponent<BoxCollider>().isTrigger = true;
+        return go.AddComponent<T>();
+    }
+
+    protected static GameObject Player(Vector3 position = default)
+    {
+        var go = Make<CharacterController>("Main Player", position).gameObject;
+        go.tag = "Player";
+        return go;
+    }
+
+    protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 1e-3f, expected + " != " + actual);
 }
