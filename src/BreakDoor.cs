@@ -34,6 +34,7 @@ public class BreakDoor : MonoBehaviour {
                 }
                 
                 isCollide = true;
+                StartCoroutine(waitforSeconds());
 
 
                 // The collider is switched off and the body made dynamic so the impulse moves the

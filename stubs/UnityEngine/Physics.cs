@@ -144,15 +144,12 @@ namespace UnityEngine
             {
                 string phase = contacts.Contains((a, b)) ? "Stay" : "Enter";
                 if (a.isTrigger || b.isTrigger) events.Add(() => { Trigger("OnTrigger" + phase, a, b); Trigger("OnTrigger" + phase, b, a); });
-                else if (a is CharacterController || b is CharacterController)
-                    events.Add(() => { ControllerHit(a, b, bounds); ControllerHit(b, a, bounds); });
                 else events.Add(() => { Collide("OnCollision" + phase, a, b, bounds); Collide("OnCollision" + phase, b, a, bounds); });
             }
             foreach (var (a, b) in contacts.Where(p => !now.Contains(p) && p.Item1.Active && p.Item2.Active))
             {
                 if (a.isTrigger || b.isTrigger) events.Add(() => { Trigger("OnTriggerExit", a, b); Trigger("OnTriggerExit", b, a); });
-                else if (!(a is CharacterController || b is CharacterController))
-                    events.Add(() => { Collide("OnCollisionExit", a, b, bounds); Collide("OnCollisionExit", b, a, bounds); });
+                else events.Add(() => { Collide("OnCollisionExit", a, b, bounds); Collide("OnCollisionExit", b, a, bounds); });
             }
             contacts.Clear();
             contacts.UnionWith(now);
@@ -181,17 +178,15 @@ namespace UnityEngine
             return ((lo + hi) / 2, n);
         }
 
+        // A character controller gets OnControllerColliderHit while it touches a solid collider; the other side
+        // gets the collision messages.
         static void Collide(string message, Collider to, Collider other, Dictionary<Collider, (Vector3 min, Vector3 max)> bounds)
         {
             var (p, n) = Contact(to, other, bounds);
-            Deliver(to, message, new Collision { collider = other, contacts = new[] { new ContactPoint { point = p, normal = n } } });
-        }
-
-        static void ControllerHit(Collider to, Collider other, Dictionary<Collider, (Vector3 min, Vector3 max)> bounds)
-        {
-            if (!(to is CharacterController)) return;
-            var (p, n) = Contact(to, other, bounds);
-            Deliver(to, "OnControllerColliderHit", new ControllerColliderHit { collider = other, point = p, normal = n });
+            if (!(to is CharacterController))
+                Deliver(to, message, new Collision { collider = other, contacts = new[] { new ContactPoint { point = p, normal = n } } });
+            else if (!message.EndsWith("Exit"))
+                Deliver(to, "OnControllerColliderHit", new ControllerColliderHit { collider = other, point = p, normal = n });
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
