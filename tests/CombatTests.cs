@@ -8,8 +8,6 @@ public class CombatTests : GameTest
 {
     static GameObject Prefab(string name) => Host.Prefab(Body(name, Vector3.zero));
 
-    static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
-
     static EnemyHealthController Enemy(string name, Vector3 position, bool car = false)
     {
         var enemy = Body(name, position, "Enemy");

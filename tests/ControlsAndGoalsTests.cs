@@ -132,13 +132,6 @@ public class ControlsAndGoalsTests : GameTest
         Assert.Null((bikes ? script.Carrs : script.Bikes)[2].transform.parent);
     }
 
-    static Transform Make(string name, Vector3 position)
-    {
-        var t = Make(name).transform;
-        t.position = position;
-        return t;
-    }
-
     [Fact]
     public void GoalsEndTheLevel()
     {

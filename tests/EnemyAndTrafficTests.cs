@@ -210,13 +210,6 @@ public class EnemyAndTrafficTests : GameTest
         return car;
     }
 
-    static Transform Make(string name, Vector3 position)
-    {
-        var t = Make(name).transform;
-        t.position = position;
-        return t;
-    }
-
     [Fact]
     public void TrafficHaltsOnOverlapAndRestartsTwoSecondsAfter()
     {

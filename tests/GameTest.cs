@@ -28,6 +28,15 @@ public abstract class GameTest
 
     protected static GameObject Make(string name, Transform parent = null, bool active = true) => Scenes.Make(name, parent, active);
 
+    protected static Transform Make(string name, Vector3 position)
+    {
+        var t = Make(name).transform;
+        t.position = position;
+        return t;
+    }
+
+    protected static int Count(string name) => UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
+
     protected static T Make<T>(string name, Vector3 position = default) where T : Component
     {
         var go = Make(name);

@@ -6,8 +6,6 @@ using Xunit;
 
 public class LevelPiecesTests : GameTest
 {
-    static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
-
     static Transform Child(string name, Transform parent, Vector3 local = default, bool active = true)
     {
         var t = Make(name, parent, active).transform;
@@ -188,10 +186,11 @@ public class LevelPiecesTests : GameTest
         GlobalGameHandler.LevelNo = level;
         var parent = Make("Spawned").transform;
         Generator(Make("Generator"), parent);
-        int[] Spawned() => Enumerable.Range(0, 4).Select(i => parent.Cast<Transform>().Count(t => t.name == "P" + i + "(Clone)")).ToArray();
+        Transform[] Items() => parent.GetComponentsInChildren<Transform>().Skip(1).ToArray();
+        int[] Spawned() => Enumerable.Range(0, 4).Select(i => Items().Count(t => t.name == "P" + i + "(Clone)")).ToArray();
         Host.Frame();
         Assert.Equal(atStart, Spawned());
-        Assert.All(parent.Cast<Transform>(), t => Assert.InRange(t.localPosition.x, 300, 420));
+        Assert.All(Items(), t => Assert.InRange(t.localPosition.x, 300, 420));
         Host.Run(4.1f);
         Assert.Equal(afterFour, Spawned());
         Host.Run(6);

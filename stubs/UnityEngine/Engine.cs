@@ -339,7 +339,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1;
     }
 
-    public enum KeyCode { None, Escape, F, J, K, M, Mouse0 }
+    public enum KeyCode { Escape, F, J, K, M, Mouse0 }
 
     public static class Input
     {
