@@ -21,9 +21,10 @@ namespace BRIDAVEX
             if (target == null)
                 return;
             var s = smoothFollowSettings;
-            float yaw = Mathf.Lerp(transform.eulerAngles.y, target.eulerAngles.y, s.rotationDamping * Time.deltaTime);
+            Quaternion yaw = Quaternion.Slerp(Quaternion.Euler(0, transform.eulerAngles.y, 0), Quaternion.Euler(0, target.eulerAngles.y, 0),
+                s.rotationDamping * Time.deltaTime);
             float y = Mathf.Lerp(transform.position.y, target.position.y + s.height, s.heightDamping * Time.deltaTime);
-            Vector3 p = target.position - Quaternion.Euler(0, yaw, 0) * Vector3.forward * s.distance;
+            Vector3 p = target.position - yaw * Vector3.forward * s.distance;
             transform.position = new Vector3(p.x, y, p.z);
             transform.LookAt(target.position + Vector3.up * s.height * s.viewHeightRatio);
         }

@@ -127,12 +127,13 @@ namespace UnityEngine
         {
             var all = Colliders();
             var bounds = all.ToDictionary(c => c, c => c.WorldBounds());
+            var bodies = all.ToDictionary(c => c, c => c.Body);
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    Component ba = a.Body, bb = b.Body;
+                    Component ba = bodies[a], bb = bodies[b];
                     if (a.gameObject == b.gameObject || (ba == null && bb == null) || ba == bb) continue;
                     var (amin, amax) = bounds[a];
                     var (bmin, bmax) = bounds[b];
