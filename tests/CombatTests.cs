@@ -26,23 +26,33 @@ public class CombatTests : GameTest
         return health;
     }
 
-    [Fact]
-    public void GunsArePickedSwitchedAndFired()
+    // The player with both guns, a gun pickup this far ahead and the fire button.
+    static (GunSwitch guns, PickingGun pickup, FireBullets fire) Armed(float pickupDistance)
     {
         var player = Player();
-        var animator = player.AddComponent<Animator>();
-        var audio = player.AddComponent<AudioSource>();
+        player.AddComponent<Animator>();
+        player.AddComponent<AudioSource>();
         Make("Hand", player.transform);
         Make("Muzzle", player.transform).transform.localPosition = new Vector3(0, 1, 1);
         var guns = player.AddComponent<GunSwitch>();
         guns.guns = new[] { Make("Pistol"), Make("Rifle") };
         guns.bulletNumberText = Make<Text>("Bullets");
         PlayerManager.Target = player;
-        var pickup = Trigger<PickingGun>("GunPickup", new Vector3(0, 0, 5));
+        var pickup = Trigger<PickingGun>("GunPickup", new Vector3(0, 0, pickupDistance));
         pickup.gunPickUpButton = Make("PickUpButton", null, false);
         pickup.gunSwitchButton = Make("SwitchButton");
         var fire = Make<FireBullets>("FireButton");
         fire.playerBullet = Prefab("Bullet");
+        return (guns, pickup, fire);
+    }
+
+    [Fact]
+    public void GunsArePickedSwitchedAndFired()
+    {
+        var (guns, pickup, fire) = Armed(5);
+        var player = guns.gameObject;
+        var animator = player.GetComponent<Animator>();
+        var audio = player.GetComponent<AudioSource>();
         Host.Frame();
         Assert.False(pickup.gunSwitchButton.activeSelf);
         player.transform.position = new Vector3(0, 0, 4);
@@ -74,20 +84,7 @@ public class CombatTests : GameTest
     [Fact]
     public void NoBulletsLeftForcesThePistol()
     {
-        var player = Player();
-        player.AddComponent<Animator>();
-        player.AddComponent<AudioSource>();
-        Make("Hand", player.transform);
-        Make("Muzzle", player.transform);
-        var guns = player.AddComponent<GunSwitch>();
-        guns.guns = new[] { Make("Pistol"), Make("Rifle") };
-        guns.bulletNumberText = Make<Text>("Bullets");
-        PlayerManager.Target = player;
-        var pickup = Trigger<PickingGun>("GunPickup", new Vector3(0, 0, 50));
-        pickup.gunPickUpButton = Make("PickUpButton");
-        pickup.gunSwitchButton = Make("SwitchButton");
-        var fire = Make<FireBullets>("FireButton");
-        fire.playerBullet = Prefab("Bullet");
+        var (guns, pickup, fire) = Armed(50);
         GlobalGameHandler.bulletCount = 1;
         Host.Frame();
         guns.SelectGun();

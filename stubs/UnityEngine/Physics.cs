@@ -144,12 +144,12 @@ namespace UnityEngine
             foreach (var (a, b) in now)
             {
                 string phase = contacts.Contains((a, b)) ? "Stay" : "Enter";
-                if (a.isTrigger || b.isTrigger) events.Add(() => { Trigger("OnTrigger" + phase, a, b); Trigger("OnTrigger" + phase, b, a); });
+                if (a.isTrigger || b.isTrigger) events.Add(() => { Deliver(a, "OnTrigger" + phase, b); Deliver(b, "OnTrigger" + phase, a); });
                 else events.Add(() => { Collide("OnCollision" + phase, a, b, bounds); Collide("OnCollision" + phase, b, a, bounds); });
             }
             foreach (var (a, b) in contacts.Where(p => !now.Contains(p) && p.Item1.Active && p.Item2.Active))
             {
-                if (a.isTrigger || b.isTrigger) events.Add(() => { Trigger("OnTriggerExit", a, b); Trigger("OnTriggerExit", b, a); });
+                if (a.isTrigger || b.isTrigger) events.Add(() => { Deliver(a, "OnTriggerExit", b); Deliver(b, "OnTriggerExit", a); });
                 else events.Add(() => { Collide("OnCollisionExit", a, b, bounds); Collide("OnCollisionExit", b, a, bounds); });
             }
             contacts.Clear();
@@ -163,8 +163,6 @@ namespace UnityEngine
             foreach (var mb in to.gameObject.components.OfType<MonoBehaviour>().ToList())
                 Engine.Send(mb, message, arg);
         }
-
-        static void Trigger(string message, Collider to, Collider other) => Deliver(to, message, other);
 
         static (Vector3 point, Vector3 normal) Contact(Collider to, Collider other, Dictionary<Collider, (Vector3 min, Vector3 max)> bounds)
         {
