@@ -64,11 +64,12 @@ public class EnemyHealthController : MonoBehaviour
                 {
                     policeGun.transform.GetComponent<Collider>().enabled = true;
                     // The gun is detached and given a Rigidbody so it drops on its own when the
-                    // body is destroyed after 4 seconds.
+                    // body is destroyed after 8 seconds.
                     policeGun.transform.parent = null;
                     policeGun.AddComponent<Rigidbody>();
                 }
-                Destroy(gameObject,4f);
+                // The body stays until waitforLevel's success check, 7 seconds on, has run.
+                Destroy(gameObject,8f);
                 if (transform.name == "Zombie")
                 {
 

@@ -233,7 +233,21 @@ public class CombatTests : GameTest
         Host.Run(3);
         Assert.False(police.health.transform.parent.gameObject.activeSelf || GlobalGameHandler.LevelSuccessFlag);
         Host.Run(4.1f);
-        Assert.True(GlobalGameHandler.LevelSuccessFlag && police == null);
+        Assert.True(GlobalGameHandler.LevelSuccessFlag && police);
+        Host.Run(1);
+        Assert.True(police == null);
+    }
+
+    [Fact]
+    public void ARobotKilledLastEndsTheLevel()
+    {
+        var game = Scenes.Mission();
+        game.TotalEnemyCount[0] = 1;
+        var police = Police(new Vector3(-30, 0, 0));
+        Host.Frame();
+        police.healthValue = 0;
+        Host.Run(7.1f);
+        Assert.True(game.SuccessPanal.activeSelf);
     }
 
     [Fact]
