@@ -72,6 +72,7 @@ public class GamPlayController : MonoBehaviour
 
 	void Awake()
 	{
+		GlobalGameHandler.IsHeli = GlobalGameHandler.IScars = false;
 
 		if(GlobalGameHandler.LevelNo==0)
 		{

@@ -69,6 +69,36 @@ public class MissionTests : GameTest
     }
 
     [Fact]
+    public void ALevelStartsWithoutTheLastLevelsHeliAndCarFlags()
+    {
+        Mission(1);
+        Host.RegisterScene("Mission", 1, () => Scenes.Mission(26, 31));
+        game.Players[0].name = "animated truck";
+        game.Parking2 = Enumerable.Range(0, 4).Select(i => Make("Ramp" + i, Make("RampMarker").transform)).ToArray();
+        var unload = Trigger<carparked>("Truckparking", new Vector3(0, 0, 60)).gameObject;
+        unload.tag = "truckpark2";
+        game.Truckparking = unload;
+        Host.Frame();
+        Drive(game.Players[0], unload);
+        Assert.True(GlobalGameHandler.IScars);
+        game.OnNextButtonPress();
+        Host.Frame();
+        game = Object.FindObjectOfType<GamPlayController>();
+        Assert.Same(game.Parking[30], GamPlayController.ArrowTarget);
+        Assert.True(game.Parking[30].activeSelf);
+
+        GlobalGameHandler.LevelNo = 5;
+        Host.LoadScene("Mission");
+        Host.Frame();
+        Object.FindObjectOfType<GamPlayController>().OnMainMenuButtonPress();
+        Host.Frame();
+        Object.FindObjectOfType<MainMenuController>().LevelSelectButtonPress(GameObject.Find("1").GetComponent<UnityEngine.UI.Button>());
+        Host.Frames(2);
+        Assert.True(GlobalGameHandler.isTruck);
+        Assert.False(GlobalGameHandler.IsHeli || Object.FindObjectOfType<RCCCarChange>().heliControls[0].activeSelf);
+    }
+
+    [Fact]
     public void CountdownAndEndPanels()
     {
         Mission(0, time: 126);
