@@ -72,7 +72,8 @@ public class GamPlayController : MonoBehaviour
 
 	void Awake()
 	{
-		GlobalGameHandler.IsHeli = GlobalGameHandler.IScars = false;
+		GlobalGameHandler.IsHeli = GlobalGameHandler.IScars = carparked.unload = false;
+		carparked.triggcount = 0;
 
 		if(GlobalGameHandler.LevelNo==0)
 		{

@@ -18,7 +18,7 @@ public class carparked : MonoBehaviour {
     public GameObject CarCanvas;
 
     /// <summary>
-    /// Static count that admits one load per unload stage. Only Parking8 and Parking81 reset it.
+    /// Static count that admits one load per unload stage. Only Parking8, Parking81 and a level's start reset it.
     /// </summary>
     public static int triggcount;
 

@@ -86,6 +86,15 @@ public class MissionTests : GameTest
         game = Object.FindObjectOfType<GamPlayController>();
         Assert.Same(game.Parking[30], GamPlayController.ArrowTarget);
         Assert.True(game.Parking[30].activeSelf);
+        var heliZone = game.Parking[1].GetComponent<carparked>();
+        heliZone.tag = "truckpark3";
+        heliZone.gameObject.SetActive(true);
+        heliZone.heli = game.Players[10];
+        heliZone.helipos = heliZone.transform;
+        game.Players[10].name = "heli";
+        game.Players[10].SetActive(true);
+        Drive(game.Players[10], heliZone.gameObject);
+        Assert.Equal(11, GlobalGameHandler.carNo);
 
         GlobalGameHandler.LevelNo = 5;
         Host.LoadScene("Mission");
