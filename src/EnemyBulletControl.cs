@@ -48,7 +48,7 @@ void Update()
      
         Debug.DrawRay(this.transform.position + this.transform.up * chngPvt, fwd * length, Color.yellow);
         // The hit test only counts once flg1 is set, half a second after spawn.
-        if (Physics.Raycast(transform.position + transform.up * chngPvt , fwd * length, out hit1)&&flg1)
+        if (Physics.Raycast(transform.position + transform.up * chngPvt , fwd * length, out hit1, length)&&flg1)
         {
             Debug.Log("CHK tag " + hit1.collider.tag);
             if (hit1.collider.CompareTag("Player")&&!flg)

@@ -27,7 +27,7 @@ public class EnemyVehicalControls : MonoBehaviour
     /// </summary>
     public void OnTriggerEnter1(Collider col)
     {
-        if (col.tag=="Robot"||col.tag=="Palyer"||col.tag=="EnemyCar")
+        if (col.tag=="Robot"||col.tag=="Player"||col.tag=="EnemyCar")
         {
             // Movement is paused and the tyres stop spinning until OnTriggerExit1 resumes them.
             GetComponent<hoMove>().Pause();

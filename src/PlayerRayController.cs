@@ -39,15 +39,14 @@ public class PlayerRayController : MonoBehaviour
     void Update()
     {
         Vector3 vec = Player.transform.TransformDirection(Vector3.forward);
-        // The ray starts chngPvt units along the Player's up axis; the drawn line is only as long
-        // as length, but the Raycast has no distance limit.
+        // The ray starts chngPvt units along the Player's up axis and reaches length units, as drawn.
         Debug.DrawRay(Player.transform.position+ Player.transform.up * chngPvt, vec * length, Color.red);
-        if (Physics.Raycast(Player.transform.position + Player.transform.up * chngPvt, vec * length, out hit))
+        if (Physics.Raycast(Player.transform.position + Player.transform.up * chngPvt, vec * length, out hit, length))
         {
             getHit = hit.point;
             // Ignores a hit on an object with this one's name, so a vehicle does not react to
             // itself.
-            if ((hit.collider.tag == "Robot" || (hit.collider.tag == "Palyer") || hit.collider.tag == "EnemyCar") && hit.transform.name != transform.name)  
+            if ((hit.collider.tag == "Robot" || (hit.collider.tag == "Player") || hit.collider.tag == "EnemyCar") && hit.transform.name != transform.name)  
             {
                 if (!IsRobot)
                 {

@@ -51,9 +51,9 @@ public class RotateTurret1 : MonoBehaviour {
 
 
     void Update() {
-        // The player is re-resolved every frame below. This guard only skips frames while the
-        // current reference is null.
-        if (player == null) {
+        // The player is re-resolved every frame below. This guard only skips frames while there is
+        // nothing to target.
+        if (player == null && BuutonFunctionHandler.CarObject == null && GameObject.Find("Main Player") == null) {
             return;
         }
 

@@ -25,8 +25,8 @@ public class RunOnHitByPlayer : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 			Debug.Log ("Distance = " + agent.remainingDistance);
-		// The civilian is removed once it is within 2 units of its destination.
-		if (agent.remainingDistance <= 2f && agent.remainingDistance>=0f) {
+		// The civilian is removed once its path is ready and it is within 2 units of its destination.
+		if (!agent.pathPending && agent.remainingDistance <= 2f && agent.remainingDistance>=0f) {
 			Destroy (this.gameObject);
 		}
 	}

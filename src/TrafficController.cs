@@ -31,7 +31,7 @@ public class TrafficController : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col){
 	
-		if (transform.tag == "Dead") {
+		if (transform.parent.tag == "Dead") {
 			return;
 		}
 
@@ -77,7 +77,7 @@ public class TrafficController : MonoBehaviour {
 
 	void OnTriggerExit(Collider col){
 
-		if (transform.tag == "Dead") {
+		if (transform.parent.tag == "Dead") {
 			return;
 		}
 

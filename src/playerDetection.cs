@@ -31,13 +31,15 @@ public class playerDetection : MonoBehaviour
 						return;
 				} else {
 					this.gameObject.GetComponentInParent<Rigidbody> ().isKinematic = true;
+					return;
 				}
 		} else if (col.tag == "Enemy") {
 			this.gameObject.GetComponentInParent<Rigidbody> ().isKinematic = true;
+			return;
 		} else if (col.gameObject.tag == "StreetLight" && col.gameObject.GetComponent<Rigidbody>() != null) {
 			col.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
 		}
-		// Reached on every path except the busted return, so the parent body ends non-kinematic.
+		// Reached when neither the player nor an enemy entered, so the parent body ends non-kinematic.
 		this.gameObject.GetComponentInParent<Rigidbody> ().isKinematic = false;
 	}
 }

@@ -61,6 +61,11 @@ public class EnemyAndTrafficTests : GameTest
         Host.Frame();
         Assert.True(turret.GetComponent<NavMeshAgent>().enabled && turret.GetComponent<FindPlayer>().enabled);
         Assert.Equal("Walking", Host.State(turret.GetComponent<Animator>()));
+        BuutonFunctionHandler.CarObject = Make("Car");
+        Host.Frame();
+        Object.Destroy(BuutonFunctionHandler.CarObject);
+        Host.Frames(2);
+        Assert.Same(player.transform, turret.player);
     }
 
     [Fact]
@@ -193,7 +198,8 @@ public class EnemyAndTrafficTests : GameTest
         player.transform.position = new Vector3(0, 0, 30.5f);
         Host.Frame();
         Assert.Equal(10, GlobalGameHandler.damage_player);
-        Assert.False(police.GetComponent<Rigidbody>().isKinematic || detection.bustedText.activeSelf);
+        Assert.True(police.GetComponent<Rigidbody>().isKinematic);
+        Assert.False(detection.bustedText.activeSelf);
         player.transform.position = new Vector3(0, 0, 35);
         Host.Frame();
         player.transform.position = new Vector3(0, 0, 30.5f);
@@ -229,6 +235,12 @@ public class EnemyAndTrafficTests : GameTest
         Assert.True(car.GetComponent<hoMove>().enabled && car.GetComponent<TyerRotation>().enabled);
         Host.Frame();
         Assert.True(car.transform.position.z > halted.z);
+        player.transform.position = car.transform.position + new Vector3(0, 0, 3);
+        Host.Frames(2);
+        car.tag = "Dead";
+        player.transform.position = new Vector3(20, 0, 0);
+        Host.Run(2.1f);
+        Assert.False(car.GetComponent<hoMove>().enabled);
     }
 
     [Fact]
@@ -264,6 +276,12 @@ public class EnemyAndTrafficTests : GameTest
         Assert.True(ray.isGroundedd && enemy.GetComponent<hoMove>().enabled && tyres.All(t => t.enabled));
         Host.Frame();
         Assert.True(enemy.transform.position.z > stopped.z);
+        blocker.tag = "Player";
+        Host.Frame();
+        Assert.False(enemy.GetComponent<hoMove>().enabled);
+        blocker.transform.position = new Vector3(0, 0, 30);
+        Host.Frame();
+        Assert.True(enemy.GetComponent<hoMove>().enabled);
     }
 
     [Fact]
@@ -289,7 +307,7 @@ public class EnemyAndTrafficTests : GameTest
         Near(new Vector3(0, 50, 0), rotor.tyers[0].eulerAngles);
         Near(Quaternion.Euler(10, 0, 0) * Vector3.forward, helper.transform.forward);
         Near(Quaternion.Euler(250, 0, 0) * Vector3.up, wheel.up);
-        Near(Quaternion.Euler(copier.t[1].rotation.y, 0, 0) * Vector3.up, copier.t[0].up);
+        Near(Quaternion.Euler(60, 0, 0) * Vector3.up, copier.t[0].up);
     }
 
     [Fact]

@@ -80,21 +80,26 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.AI
 {
-    // Walks straight to its destination at its speed; there is no mesh to path over.
+    // Walks straight to its destination at its speed; there is no mesh to path over. A new destination's path
+    // is pending until the agents' next move; until an agent has its first path, its remaining distance is 0.
     public class NavMeshAgent : Behaviour
     {
         Vector3 target;
         bool hasPath;
         public float speed = 3.5f;
         public bool isStopped;
-        public Vector3 destination { get { return target; } set { target = value; hasPath = true; } }
+        public bool pathPending { get; private set; }
+        public Vector3 destination { get { return target; } set { target = value; pathPending = true; } }
         public float remainingDistance => hasPath ? Vector3.Distance(transform.position, target) : 0;
 
         internal static void Move()
         {
             foreach (var a in Engine.Live().SelectMany(g => g.components.OfType<NavMeshAgent>()).ToList())
+            {
+                if (a.enabled && a.pathPending) { a.pathPending = false; a.hasPath = true; }
                 if (a.enabled && a.hasPath && !a.isStopped)
                     a.transform.position = Vector3.MoveTowards(a.transform.position, a.target, a.speed * Time.deltaTime);
+            }
         }
     }
 }

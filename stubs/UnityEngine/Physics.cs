@@ -188,11 +188,11 @@ namespace UnityEngine
                 Deliver(to, "OnControllerColliderHit", new ControllerColliderHit { collider = other, point = p, normal = n });
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
         {
             hitInfo = default;
             Vector3 dir = direction.normalized;
-            float best = float.PositiveInfinity;
+            float best = maxDistance;
             foreach (var c in Colliders())
             {
                 var (min, max) = c.WorldBounds();
