@@ -457,8 +457,8 @@ public class GamPlayController : MonoBehaviour
 		Debug.Log (" IS truck   " + GlobalGameHandler.isTruck);
 		Debug.Log ("show flag "+ShowFlag);
 		// Camera settings are written again every frame. A Car on layer 14 uses the RCC camera;
-		// helicopter mode uses a far BRIDAVEX follow with heli controls shown; anything else uses a
-		// close BRIDAVEX follow.
+		// helicopter mode uses a far BRIDAVEX follow with heli controls shown, unless paused or an
+		// end panel is up; anything else uses a close BRIDAVEX follow.
 		if (Players [GlobalGameHandler.carNo].CompareTag ("Car") && Players [GlobalGameHandler.carNo].layer == 14) {
 			this.GetComponent<BRIDAVEX.VehicleCameraController> ().smoothFollowSettings.distance = 30;
 			this.GetComponent<BRIDAVEX.VehicleCameraController> ().smoothFollowSettings.height = 10.31f;
@@ -471,7 +471,7 @@ public class GamPlayController : MonoBehaviour
 				obj.SetActive (false);
 			}
 			foreach (GameObject obj in rccarcahnge.heliControls) {
-				obj.SetActive (true);
+				obj.SetActive (!ShowFlag && !GlobalGameHandler.LevelPauseFlag);
 			}
 			this.GetComponent<RCCCarCamera> ().enabled = false;
 			this.GetComponent<BRIDAVEX.VehicleCameraController> ().enabled = true;
@@ -733,7 +733,7 @@ public class GamPlayController : MonoBehaviour
 		}
 		try
 		{
-			this.GetComponent<RadarSystem>().enabled = false;
+			this.GetComponent<RadarSystem>().enabled = true;
 		}
 		catch{
 

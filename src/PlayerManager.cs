@@ -50,12 +50,12 @@ public class PlayerManager : MonoBehaviour
     {
         if (touchScreen)
         {
-
+            // A vehicle without a TouchScreenController has nothing to switch back on.
+            if (Target.GetComponent<TouchScreenController>() != null)
+                Target.GetComponent<TouchScreenController>().enabled = true;
         }
         else
         {
-            // Only the off path acts: switching back to touch does not re-enable
-            // TouchScreenController.
             Target.GetComponent<TouchScreenController>().enabled = false;
         }
     }

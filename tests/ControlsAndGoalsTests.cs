@@ -50,6 +50,8 @@ public class ControlsAndGoalsTests : GameTest
         touch.PlayerCamera = Make("Aim");
         game.GetComponent<PlayerManager>().ControlsChange();
         Assert.False(touch.enabled);
+        game.GetComponent<PlayerManager>().ControlsChange();
+        Assert.True(touch.enabled);
 
         var car = game.Players[0].GetComponent<RCCCarControllerV2>();
         var handler = Make<BuutonFunctionHandler>("Buttons");

@@ -184,6 +184,24 @@ public class MissionTests : GameTest
     }
 
     [Fact]
+    public void HeliControlsStayHiddenWhilePausedOrEndedAndResumeBringsBackTheRadar()
+    {
+        Mission(2);
+        game.Players[10].tag = "Heli";
+        var radar = game.gameObject.AddComponent<RadarSystem>();
+        Host.Frame();
+        game.OnPauseButtonPress();
+        Host.Frame();
+        Assert.False(change.heliControls[0].activeSelf || radar.enabled);
+        game.OnResumeButtonPress();
+        Host.Frame();
+        Assert.True(change.heliControls[0].activeSelf && radar.enabled);
+        GlobalGameHandler.LevelSuccessFlag = true;
+        Host.Frames(2);
+        Assert.False(change.heliControls[0].activeSelf);
+    }
+
+    [Fact]
     public void NextGoesToTheNextLevelOrBackToTheMenu()
     {
         Mission(4);
