@@ -186,8 +186,8 @@ public class DogManager : MonoBehaviour
 			
 			MoveDir.y = jumpSpeed;
 
-			// Here gravity is added, so with the same numbers vertical speed is 8 + 0.4 = 8.4.
-			MoveDir.y += gravity * Time.deltaTime;
+			// With the same numbers vertical speed is 8 - 0.4 = 7.6, as in Waiting.
+			MoveDir.y -= gravity * Time.deltaTime;
 		
 			controller.Move (MoveDir * Time.deltaTime);
 		}

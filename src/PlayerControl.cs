@@ -116,12 +116,13 @@ public class PlayerControl : MonoBehaviour
           normalizedSpeed * forwardForce * Time.deltaTime);
     }
     /// <summary>
-    /// Right gives x = -1, which with the yaw sum above turns toward decreasing euler.y.
+    /// Right gives x = 1, which with the yaw sum above turns toward increasing euler.y, as a tilt to
+    /// the right does.
     /// </summary>
     public void CarRightPress()
     {
         isForwad = true;
-        value = new Vector3(-1, 0, 0);
+        value = new Vector3(1, 0, 0);
     }
     public void CarRightRelease()
     {
@@ -132,7 +133,7 @@ public class PlayerControl : MonoBehaviour
     public void CarLeftPress()
     {
         isForwad = false;
-        value = new Vector3(1, 0, 0);//left
+        value = new Vector3(-1, 0, 0);//left
     }
 
     public void CarLeftRelease()

@@ -222,7 +222,7 @@ public class PrefebGenerator : MonoBehaviour
             }
             else if (GlobalGameHandler.LevelNo == 6 || GlobalGameHandler.LevelNo == 8 || GlobalGameHandler.LevelNo == 9)
             {
-                prefeb2.transform.localPosition = new Vector3(pos.x + Random.Range(2000f, 210f), Random.Range(-140f, 40f), pos.z);
+                prefeb2.transform.localPosition = new Vector3(pos.x + Random.Range(200f, 210f), Random.Range(-140f, 40f), pos.z);
             }
             else
             {

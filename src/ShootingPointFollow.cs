@@ -7,10 +7,14 @@ public class ShootingPointFollow : MonoBehaviour
 	float addedValue;
 
 
+	void Start () {
+		addedValue = this.transform.position.z - playerHoldingGun.transform.position.z;
+	}
+
 	// Update is called once per frame
 	void Update () {
-		// Pushes z by its own offset from the gun holder each frame. For example, z 5 and holder 3
-		// give 7.
-		this.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z +(this.transform.position.z - playerHoldingGun.transform.position.z));
+		// Keeps z at its starting offset from the gun holder. For example, z 5 and holder 3 stay
+		// 2 apart.
+		this.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, playerHoldingGun.transform.position.z + addedValue);
 	}
 }

@@ -54,7 +54,7 @@ public class SlowMotionController : MonoBehaviour
         // Only the clone with this exact name casts the ray, and only after WaitForRay has set
         // flg1.
         if (gameObject.name == "AS_Bullet 1(Clone)" &&
-            Physics.Raycast(transform.position + transform.up * chngPvt, fwd * length, out hit1) && flg1)
+            Physics.Raycast(transform.position + transform.up * chngPvt, fwd * length, out hit1, length) && flg1)
         {
             Debug.Log("CHK tag " + hit1.collider.tag);
             if (hit1.collider.CompareTag("EnemyChild"))
@@ -76,7 +76,8 @@ public class SlowMotionController : MonoBehaviour
     private void OnDestroy()
     {
         Debug.Log("Destroy");
-        
+        // A bullet that hit nothing still ends the slow motion.
+        Time.timeScale = 1;
     }
     IEnumerator WaitForSpeed()
     {

@@ -40,8 +40,8 @@ public class SlowMotionEnemyBullet : MonoBehaviour {
     }
 
     void Start() {
-        // Slows the whole game to a tenth of normal speed until WaitForBullet sets timeScale back
-        // to 1.
+        // Slows the whole game to a tenth of normal speed until WaitForBullet, or the bullet's
+        // end, sets timeScale back to 1.
         Time.timeScale = 0.1f;
 
         StartCoroutine(WaitForRay());
@@ -57,7 +57,7 @@ public class SlowMotionEnemyBullet : MonoBehaviour {
         transform.LookAt(lookTowards);
         Vector3 fwd = transform.TransformDirection(Vector3.forward);
         Debug.DrawRay(transform.position + transform.up * chngPvt, fwd * length, Color.yellow);
-        if (Physics.Raycast(transform.position + transform.up * chngPvt, fwd * length, out hit1)) {
+        if (Physics.Raycast(transform.position + transform.up * chngPvt, fwd * length, out hit1, length)) {
             // flg1 ignores ray hits for the first 0.5 s, and flg limits the blood effect to a
             // single spawn.
             if (flg1) {
@@ -78,6 +78,7 @@ public class SlowMotionEnemyBullet : MonoBehaviour {
 
     void OnDestroy() {
         Debug.Log("Destroy");
+        Time.timeScale = 1;
     }
     IEnumerator WaitForSpeed() {
         // WaitForSeconds uses scaled time, so at timeScale 0.1 this 0.1 s wait lasts about 1 s of

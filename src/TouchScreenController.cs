@@ -36,6 +36,7 @@ public class TouchScreenController : MonoBehaviour
     [HideInInspector]
     public Vector3 positionDif;
     private Vector3 lastRotation;
+    private Vector3 lastPosition;
 	private Vector3 localCameraPositionTemp;
 	private Quaternion localCameraRotationTemp;
 	private Vector3 localCameraRotationOffset;
@@ -109,8 +110,9 @@ public class TouchScreenController : MonoBehaviour
         breathHolderVal += (breathHolderValtarget - breathHolderVal) / 10;
 
 		this.rotationDif = PlayerCamera.transform.rotation.eulerAngles - this.lastRotation;
-		this.positionDif = PlayerCamera.transform.localPosition - this.positionDif;
+		this.positionDif = PlayerCamera.transform.localPosition - this.lastPosition;
 		this.lastRotation = PlayerCamera.transform.rotation.eulerAngles;
+		this.lastPosition = PlayerCamera.transform.localPosition;
     }
 
     public void Holdbreath(float val)

@@ -29,7 +29,7 @@ public class FlyingAndAimingTests : GameTest
         plane.CarReverseRelease();
         plane.CarLeftPress();
         Host.Frames(3);
-        Assert.Equal(30, plane.transform.eulerAngles.y, 2);
+        Assert.Equal(330, plane.transform.eulerAngles.y, 2);
         plane.CarRightPress();
         Host.Frames(3);
         Assert.Equal(0, plane.transform.eulerAngles.y % 360, 2);
@@ -172,7 +172,10 @@ public class FlyingAndAimingTests : GameTest
         var arrow = Make<LookAt>("Arrow");
         Host.Frame();
         Assert.Equal(new Vector2(384, 288), indicator.focus);
-        Assert.Equal(7, point.transform.position.z);
+        Assert.Equal(5, point.transform.position.z);
         Near(new Vector3(0, 90, 0), arrow.transform.eulerAngles);
+        point.playerHoldingGun.position = new Vector3(0, 0, 4);
+        Host.Frame();
+        Assert.Equal(6, point.transform.position.z);
     }
 }

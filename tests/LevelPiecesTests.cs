@@ -50,6 +50,11 @@ public class LevelPiecesTests : GameTest
         Host.Run(4);
         Assert.True(part.gameObject.activeSelf);
         Assert.Equal(1, Time.timeScale);
+        Host.Run(10);
+        head.GetComponent<BoxCollider>().enabled = false;
+        Object.Instantiate(shot, Vector3.zero, Quaternion.identity);
+        Host.Run(101);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -82,6 +87,10 @@ public class LevelPiecesTests : GameTest
         Assert.False(GlobalGameHandler.LevelOverFlag);
         Host.Run(2);
         Assert.True(GlobalGameHandler.LevelOverFlag && bullet == null);
+        player.GetComponent<BoxCollider>().enabled = false;
+        Body("Miss", Vector3.zero).AddComponent<SlowMotionEnemyBullet>();
+        Host.Run(101);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -181,6 +190,7 @@ public class LevelPiecesTests : GameTest
     [Theory]
     [InlineData(0, new[] { 0, 1, 1, 0 }, new[] { 0, 1, 2, 1 }, new[] { 1, 1, 3, 1 })]
     [InlineData(5, new[] { 0, 1, 0, 0 }, new[] { 0, 1, 0, 1 }, new[] { 0, 1, 0, 1 })]
+    [InlineData(8, new[] { 0, 1, 0, 0 }, new[] { 0, 1, 0, 0 }, new[] { 1, 1, 1, 1 })]
     public void SpawnersFillTheLevelByLevelAndTimer(int level, int[] atStart, int[] afterFour, int[] afterTen)
     {
         GlobalGameHandler.LevelNo = level;
@@ -195,6 +205,7 @@ public class LevelPiecesTests : GameTest
         Assert.Equal(afterFour, Spawned());
         Host.Run(6);
         Assert.Equal(afterTen, Spawned());
+        Assert.All(Items(), t => Assert.InRange(t.localPosition.x, 300, 530));
     }
 
     [Fact]
